@@ -1,0 +1,108 @@
+using System;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+using RenvoRia.ViewModels;
+using RenvoRia.Service;
+using RenvoRia.Models;
+using System.Windows.Input;
+using RenvoRia.Helper.Base;
+using Com.Honeywell.Rfidservice;
+using Xamarin.Essentials;
+using Com.Zebra.Rfid.Api3;
+
+namespace RenvoRia.Views
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class InboundPage : InboundPageXaml
+    {
+        /// <summary>
+        /// Receiving screen for one pending delivery, opened from the pending inbound list.
+        /// </summary>
+        public InboundPageViewModel viewmodel;
+        public InboundPage(InboundPendingListModel.InboundPendingListResult arg)
+        {
+            InitializeComponent();
+
+            viewmodel = BindingContext as InboundPageViewModel;
+            viewmodel.UpdateBarcodeOut();
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+
+            // With a null argument the view model keeps its current delivery, which must already
+            // be set or the title line throws.
+            if (arg != null)
+            {
+                viewmodel.PendingInboundData = arg;
+            }
+            // The page title shows the delivery number being received.
+            Title = viewmodel.PendingInboundData.DeliveryNumber;
+            bentry.Focus();
+            viewmodel.ActiveOnFocus = (obj) =>
+            {
+                bentry.Focus();
+            };
+
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+            
+
+        }
+         private void bentry_Focused(object sender, FocusEventArgs e)
+        {
+            // The keyboard is hidden both before and after refocusing because focusing the entry
+            // can bring it up again.
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+            bentry.Focus();
+            bentry.Keyboard = null;
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+        }
+
+        private void bentry_Unfocused(object sender, FocusEventArgs e)
+        {
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+            if (viewmodel.IsBarcodeViewVisible)
+            {
+                bentry.Focus();
+            }
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+        }
+
+
+        /// <summary>
+        /// Everything here sits in one try with an empty catch, so a failure at any step silently
+        /// skips the rest, including setting reader power.
+        /// </summary>
+        protected override void OnAppearing()
+        {
+            try
+            {
+                base.OnAppearing();
+                viewmodel.UpdateIn();
+                viewmodel.UpdateBarcodeIn();
+                // Refreshes the scanned total each time the page returns, for example after a
+                // popup closes.
+                viewmodel.InboundScanTotalCount();
+                DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+                if (!bentry.IsFocused)
+                    bentry.Focus();
+                DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+                NativeDependencyServices.Instance.HideKeyboard();
+                var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
+                Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
+                // Inbound uses its own stored power index, separate from the stock take and
+                // outbound values.
+                config.TransmitPowerIndex = Settings.InboundRFIDPower;
+                BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, config);
+            }
+            catch (Exception e)
+            {
+            }
+        }
+
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+            viewmodel.UpdateOut();
+            viewmodel.UpdateBarcodeOut();
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using RenvoRia.ViewModels;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace RenvoRia.Views
+{
+    public partial class StockTakeSelectionPage : StockTakeSelectionPageXaml
+    {
+        public StockTakeSelectionPageViewModel viewmodel;
+        public StockTakeSelectionPage()
+        {
+            InitializeComponent();
+            // Must follow InitializeComponent, which applies the XAML that can set BindingContext.
+            viewmodel = (StockTakeSelectionPageViewModel)BindingContext;
+
+        }
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            // Reloads the list on every appearance, not only the first.
+            viewmodel.ListData();
+        }
+        protected override void OnDisappearing()
+        {
+            base.OnDisappearing();
+        }
+    }
+}
