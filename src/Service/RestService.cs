@@ -1,10 +1,10 @@
 using System.Threading.Tasks;
-using RenvoRia.Models.InboundPendingListModel;
+using static RenvoRia.Models.InboundPendingListModel;
 using Xamarin.Forms;
 using System;
 using Newtonsoft.Json;
-using RenvoRia.Models.OutBoundStockModel;
-using RenvoRia.Models.StockTakeModel;
+using static RenvoRia.Models.OutBoundStockModel;
+using static RenvoRia.Models.StockTakeModel;
 using RenvoRia.Models;
 using Rg.Plugins.Popup.Services;
 using RenvoRia.Views.Popups;
@@ -12,12 +12,12 @@ using RenvoRia.Helper;
 using RenvoRia.Helper.Base;
 using System.IO;
 using System.Net.Http;
-using RenvoRia.Models.LoginPageModel;
+using static RenvoRia.Models.LoginPageModel;
 
-using RenvoRia.Models.GTINPatternModel;
-using RenvoRia.Models.PasscodeModel;
+using static RenvoRia.Models.Static.GTINPatternModel;
+using static RenvoRia.Models.PasscodeModel;
 using System.Collections.Generic;
-using RenvoRia.Models.StockTakeSelectionModel;
+using static RenvoRia.Models.StockTakeSelectionModel;
 namespace RenvoRia.Service
 {
     public class RestService : ServiceConfiguration
@@ -354,7 +354,7 @@ namespace RenvoRia.Service
             Models.OutBoundStockModel.Root modelResult = null;
             try
             {
-                var requestUrl = $"https://api-gw-sap-prod.retail.example/fms-odata/ZRFID_IF004_SRV/ZA_RFID_IF004_CC";
+                var requestUrl = SAPURL;
                 var inboundURL = requestUrl + "?$format=json&$filter=Site eq '" + storeCode?.Replace("'", "''") + "' and (" + listModel + ")&sap-language=EN&sap-client=100";
 
                 var headers = new Dictionary<string, string>

@@ -3,6 +3,7 @@ namespace RenvoRia.Service
     public class ServiceConfiguration
     {
         public static string URL = "https://rfid-au.retail.example/";
+        public static string SAPURL = "https://api-gw-sap-prod.retail.example/fms-odata/ZRFID_IF004_SRV/ZA_RFID_IF004_CC";
 
         #region Login
         public static string postLoginURL = "api.php?c=user&m=login&uname={0}&password={1}&deviceType={2}";

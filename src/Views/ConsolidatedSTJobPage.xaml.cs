@@ -5,7 +5,6 @@ using RenvoRia.Service;
 using RenvoRia.Models;
 using RenvoRia.Helper.Base;
 using Com.Zebra.Rfid.Api3;
-using Com.Honeywell.Rfidservice;
 
 namespace RenvoRia.Views
 {

@@ -6,7 +6,6 @@ using RenvoRia.Service;
 using RenvoRia.Models;
 using System.Windows.Input;
 using RenvoRia.Helper.Base;
-using Com.Honeywell.Rfidservice;
 using Xamarin.Essentials;
 using Com.Zebra.Rfid.Api3;
 

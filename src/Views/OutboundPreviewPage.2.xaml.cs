@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
 using RenvoRia.ViewModels;
-using RenvoRia.Models.OutBoundStockModel;
+using static RenvoRia.Models.OutBoundStockModel;
 using RenvoRia.Service;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

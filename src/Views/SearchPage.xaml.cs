@@ -5,7 +5,6 @@ using RenvoRia.ViewModels;
 using RenvoRia.Service;
 using RenvoRia.Models;
 using Com.Zebra.Rfid.Api3;
-using Com.Honeywell.Rfidservice;
 using RenvoRia.Helper.Base;
 
 namespace RenvoRia.Views

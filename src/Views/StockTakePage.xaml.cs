@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 using RenvoRia.ViewModels;
 using RenvoRia.Service;
 using Com.Zebra.Rfid.Api3;
-using Com.Honeywell.Rfidservice;
 using Xamarin.Essentials;
 using Rg.Plugins.Popup.Services;
 using RenvoRia.Models;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using RenvoRia.Models.GTINPatternModel;
+using static RenvoRia.Models.Static.GTINPatternModel;
 using Newtonsoft.Json;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;

@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace RenvoRia.CustomRenderer
+{
+    /// <summary>
+    /// An Entry for scanner input.
+    /// </summary>
+    public class XBarcodeEntry : Entry
+    {
+    }
+}
