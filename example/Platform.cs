@@ -48,6 +48,7 @@ public class Platform : IPlatformServices
     /// <summary>Runs the action on the main thread and waits for it.</summary>
     public void Invoke(Action action)
     {
+        if (!IsInvokeRequired) { action(); return; }
         var done = new TaskCompletionSource<bool>();
         queue.Add(() => { try { action(); done.SetResult(true); } catch (Exception e) { done.SetException(e); } });
         done.Task.GetAwaiter().GetResult();
