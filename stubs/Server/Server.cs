@@ -13,7 +13,7 @@ public class StandInServer
     readonly HttpListener listener = new HttpListener();
     readonly string dataFile;
     JObject data;
-    int next = 3000;
+    int next;
 
     public StandInServer(string prefix, string dataFile)
     {
@@ -32,7 +32,7 @@ public class StandInServer
         System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
     }
 
-    public void Reset() { lock (listener) data = JObject.Parse(File.ReadAllText(dataFile)); }
+    public void Reset() { lock (listener) { data = JObject.Parse(File.ReadAllText(dataFile)); next = 3000; } }
 
     void Serve(IAsyncResult result)
     {
