@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Com.Zebra.Rfid.Api3
 {
-    public enum ENUM_TRANSPORT { ServiceSerial, All }
+    public enum ENUM_TRANSPORT { ServiceSerial }
     public enum ENUM_NEW_KEYLAYOUT_TYPE { Rfid, SledScan, TerminalScan, ScanNotify, NoAction }
     public enum STATUS_EVENT_TYPE { HandheldTriggerEvent }
     public enum HANDHELD_TRIGGER_EVENT_TYPE { HandheldTriggerPressed, HandheldTriggerReleased }
@@ -69,27 +69,23 @@ namespace Com.Zebra.Rfid.Api3
     {
         public Readers(object context, ENUM_TRANSPORT transport) { }
         public IList<ReaderDevice> AvailableRFIDReaderList => new List<ReaderDevice> { new ReaderDevice() };
-        public void Dispose() { }
     }
 
     public class ReaderDevice
     {
-        public string Name => "RFD40 stand-in";
         public RFIDReader RFIDReader => StandIn.Reader;
     }
 
     public class RFIDReader
     {
         readonly Queue<TagData> reads = new Queue<TagData>();
-        public bool IsConnected { get; private set; }
         public Events Events { get; } = new Events();
         public Actions Actions { get; }
         public ReaderCapabilities ReaderCapabilities { get; } = new ReaderCapabilities();
         public Config Config { get; } = new Config();
 
         public RFIDReader() { Actions = new Actions(this); }
-        public void Connect() => IsConnected = true;
-        public void Disconnect() => IsConnected = false;
+        public void Connect() { }
 
         internal void Report(IEnumerable<TagData> tags)
         {
@@ -113,7 +109,6 @@ namespace Com.Zebra.Rfid.Api3
         internal readonly List<IRfidEventsListener> Listeners = new List<IRfidEventsListener>();
         internal bool TagReadEvent, HandheldEvent;
         public void AddEventsListener(IRfidEventsListener listener) => Listeners.Add(listener);
-        public void RemoveEventsListener(IRfidEventsListener listener) => Listeners.Remove(listener);
         public void SetTagReadEvent(bool on) => TagReadEvent = on;
         public void SetHandheldEvent(bool on) => HandheldEvent = on;
         internal void Status(RfidStatusEvents e)

@@ -46,12 +46,12 @@ public class InboundTests : AppHost
     }
 
     [Fact]
-    public void SubmitErrorAlertsAndStays()
+    public async System.Threading.Tasks.Task SubmitErrorAlertsAndStays()
     {
         Login();
         Do("tap Inbound", "tap DN1002");
         Until(() => Program.Platform.Top is InboundPage, "InboundPage");
-        new RestService().SubmitInboundList("1", ViewModel<InboundPageViewModel>().PendingInboundData).Wait();
+        await new RestService().SubmitInboundList("1", ViewModel<InboundPageViewModel>().PendingInboundData);
         Do("tap Submit");
         UntilLogged("ALERT RenvoRia: Delivery DN1002 is not pending");
         Assert.IsType<InboundPage>(Top);

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Threading.Tasks;
 using RenvoRia.Service;
 using RenvoRia.ViewModels;
 using RenvoRia.Views;
@@ -7,7 +8,7 @@ using Xunit;
 public class OutboundTests : AppHost
 {
     [Fact]
-    public void TransferIsPreviewedAgainstStockOnHandSubmittedAndPendingAtTheDestination()
+    public async Task TransferIsPreviewedAgainstStockOnHandSubmittedAndPendingAtTheDestination()
     {
         Login();
         Do("tap Outbound", "tap Stock Transfer", "tap Preview");
@@ -23,12 +24,12 @@ public class OutboundTests : AppHost
         Do("tap Submit");
         UntilLogged("ALERT RenvoRia: Transfer OB3000 sent to Melbourne Central");
         Until(() => Program.Platform.Top is OutboundMainPage, "OutboundMainPage");
-        var delivery = new RestService().GetInboundPendingList("S002").Result.results.Single(d => d.DeliveryNumber == "DN3000");
+        var delivery = (await new RestService().GetInboundPendingList("S002")).results.Single(d => d.DeliveryNumber == "DN3000");
         Assert.Equal(new[] { ("09312345000029", 3), ("09312345000012", 1) }, delivery.ItemList.Select(x => (x.GlobalTradeItemNumber, x.ActualQuantityDelivered)));
     }
 
     [Fact]
-    public void ConsolidatedTransferIsPickedScannedSubmittedAndLeavesTheList()
+    public async Task ConsolidatedTransferIsPickedScannedSubmittedAndLeavesTheList()
     {
         Login();
         Do("tap Outbound", "tap Consolidated Stock Transfer", "tap Brisbane Mall");
@@ -41,7 +42,7 @@ public class OutboundTests : AppHost
         Do("tap Submit");
         UntilLogged("ALERT RenvoRia: Transfer OB3000 sent to Brisbane Mall");
         Until(() => Program.Platform.Top is ConsolidatedStockTransferPage, "the list");
-        Assert.Empty(new RestService().GetPendingConsolidatedOutboundList("S001").Result.Results);
-        Assert.Single(new RestService().GetInboundPendingList("S003").Result.results);
+        Assert.Empty((await new RestService().GetPendingConsolidatedOutboundList("S001")).Results);
+        Assert.Single((await new RestService().GetInboundPendingList("S003")).results);
     }
 }
