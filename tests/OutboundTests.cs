@@ -16,6 +16,7 @@ public class OutboundTests : AppHost
         Do("pick Store Melbourne Central");
         Read((Tag12a, -40), (Tag29, -40), ("303638616400008000000002", -40), ("303638616400008000000003", -40));
         Until(() => ViewModel<OutboundPageViewModel>().TotalScanCount == 4, "the scan");
+        Assert.DoesNotContain(ViewModel<OutboundPageViewModel>().AllOutboundItems, x => x.InvalidGTINNumberCLR == System.Drawing.Color.Red);
         Do("tap Preview");
         Until(() => Program.Platform.Top is OutboundPreviewPage, "OutboundPreviewPage");
         var preview = ViewModel<OutboundPreviewPageViewModel>();

@@ -55,7 +55,7 @@ namespace RenvoRia.ViewModels
         protected override void GTINScanned(string gtin)
         {
             RowOf(AllOutboundItems, gtin, x => x.GlobalTradeItemNumber,
-                g => new OutBoundStockListModel { GlobalTradeItemNumber = g, IsDelTag = true, InvalidGTINNumberCLR = System.Drawing.Color.Red }).ScannedQTY++;
+                g => new OutBoundStockListModel { GlobalTradeItemNumber = g, IsDelTag = true }).ScannedQTY++;
             StockTransferScanTotalCount();
         }
 
