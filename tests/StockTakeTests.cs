@@ -33,4 +33,14 @@ public class StockTakeTests : AppHost
         Do("tap Stock Take", "tap Start");
         Until(() => Program.Platform.Top is StockTakePage && Rows().Length == 3, "all stock");
     }
+
+    [Fact]
+    public void BrandWithAnAmpersandListsItsStock()
+    {
+        Login("bob", "bob123");
+        Do("tap Stock Take");
+        Until(() => ViewModel<StockTakeSelectionPageViewModel>().BrandList?.Count == 2, "the filters");
+        Do("pick Brand Ria & Sons", "tap Start");
+        Until(() => Program.Platform.Top is StockTakePage && Rows().SequenceEqual(new[] { "09312345000043" }), "the brand's stock");
+    }
 }

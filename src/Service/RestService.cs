@@ -190,7 +190,7 @@ namespace RenvoRia.Service
             ResponseStockTakeListModel Modelresult = null;
             try
             {
-                var subUrl = string.Format(getStockTakePendingListURL, storeCode, category, brand, gender);
+                var subUrl = string.Format(getStockTakePendingListURL, storeCode, Uri.EscapeDataString(category ?? string.Empty), Uri.EscapeDataString(brand ?? string.Empty), Uri.EscapeDataString(gender ?? string.Empty));
                 var inboundURL = URL + subUrl;
 
                 var result = await RestClientService.ExecutePostRequestAsync(inboundURL, "").ConfigureAwait(false);
