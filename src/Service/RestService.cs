@@ -30,10 +30,11 @@ namespace RenvoRia.Service
             GetLoginDetailsResponse Modelresult = null;
             try
             {
-                var subUrl = string.Format(postLoginURL, Uri.EscapeDataString(username ?? string.Empty), Uri.EscapeDataString(password ?? string.Empty), Uri.EscapeDataString(deviceType ?? string.Empty));
+                var subUrl = string.Format(postLoginURL, Uri.EscapeDataString(username ?? string.Empty), Uri.EscapeDataString(deviceType ?? string.Empty));
                 var loginURL = URL + subUrl;
 
-                var result = await RestClientService.ExecutePostRequestAsync(loginURL, "").ConfigureAwait(false);
+                string Jsonstr = JsonConvert.SerializeObject(new { password });
+                var result = await RestClientService.ExecutePostRequestAsync(loginURL, Jsonstr).ConfigureAwait(false);
 
                 if (result != null)
                 {

@@ -6,7 +6,7 @@ namespace RenvoRia.Service
         public static string SAPURL = "https://api-gw-sap-prod.retail.example/fms-odata/ZRFID_IF004_SRV/ZA_RFID_IF004_CC";
 
         #region Login
-        public static string postLoginURL = "api.php?c=user&m=login&uname={0}&password={1}&deviceType={2}";
+        public static string postLoginURL = "api.php?c=user&m=login&uname={0}&deviceType={1}";
         #endregion 
 
         #region Inbound

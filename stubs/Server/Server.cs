@@ -61,7 +61,7 @@ public class StandInServer
         switch (call)
         {
             case "user/login":
-                var user = Table("users").FirstOrDefault(u => (string)u["UserName"] == q["uname"] && (string)u["Password"] == q["password"]);
+                var user = Table("users").FirstOrDefault(u => (string)u["UserName"] == q["uname"] && (string)u["Password"] == (string)JObject.Parse(body)["password"]);
                 if (user == null) return Error("Invalid user name or password").ToString();
                 var details = (JObject)user.DeepClone();
                 details.Remove("Password");
