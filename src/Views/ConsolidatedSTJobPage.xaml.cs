@@ -1,3 +1,4 @@
+using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using RenvoRia.ViewModels;
@@ -65,11 +66,18 @@ namespace RenvoRia.Views
                 bentry.Focus();
             NativeDependencyServices.Instance.HideKeyboard();
 
-            var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
-            Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
-            // Transfers use the outbound power setting.
-            config.TransmitPowerIndex = Settings.OutboundRFIDPower;
-            BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, config);
+            try
+            {
+                var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
+                Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
+                // Transfers use the outbound power setting.
+                config.TransmitPowerIndex = Settings.OutboundRFIDPower;
+                BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, config);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(" Antenna configuration failed " + e.Message);
+            }
         }
 
         protected override void OnDisappearing()

@@ -66,24 +66,24 @@ namespace RenvoRia.Views
 
 
         /// <summary>
-        /// Everything here sits in one try with an empty catch, so a failure at any step silently
-        /// skips the rest, including setting reader power.
+        /// Only the reader power setup sits in a try, so a reader failure is logged and the page
+        /// keeps the rest of its setup.
         /// </summary>
         protected override void OnAppearing()
         {
+            base.OnAppearing();
+            viewmodel.UpdateIn();
+            viewmodel.UpdateBarcodeIn();
+            // Refreshes the scanned total each time the page returns, for example after a
+            // popup closes.
+            viewmodel.InboundScanTotalCount();
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+            if (!bentry.IsFocused)
+                bentry.Focus();
+            DependencyService.Get<IKeyboardHelper>().HideKeyboard();
+            NativeDependencyServices.Instance.HideKeyboard();
             try
             {
-                base.OnAppearing();
-                viewmodel.UpdateIn();
-                viewmodel.UpdateBarcodeIn();
-                // Refreshes the scanned total each time the page returns, for example after a
-                // popup closes.
-                viewmodel.InboundScanTotalCount();
-                DependencyService.Get<IKeyboardHelper>().HideKeyboard();
-                if (!bentry.IsFocused)
-                    bentry.Focus();
-                DependencyService.Get<IKeyboardHelper>().HideKeyboard();
-                NativeDependencyServices.Instance.HideKeyboard();
                 var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
                 Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
                 // Inbound uses its own stored power index, separate from the stock take and
@@ -93,6 +93,7 @@ namespace RenvoRia.Views
             }
             catch (Exception e)
             {
+                Console.WriteLine(" Antenna configuration failed " + e.Message);
             }
         }
 

@@ -68,13 +68,20 @@ namespace RenvoRia.Views
             NativeDependencyServices.Instance.HideKeyboard();
 
             #region POWER TAG
-            int[] powerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
-            var aConfig = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
-            // Settings.OutboundRFIDPower is used as an index into the reader's power level table,
-            // not a value.
-            aConfig.TransmitPowerIndex = Settings.OutboundRFIDPower;
-            // The changed config must be written back to antenna 1 to take effect.
-            BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, aConfig);
+            try
+            {
+                int[] powerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
+                var aConfig = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
+                // Settings.OutboundRFIDPower is used as an index into the reader's power level table,
+                // not a value.
+                aConfig.TransmitPowerIndex = Settings.OutboundRFIDPower;
+                // The changed config must be written back to antenna 1 to take effect.
+                BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, aConfig);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(" Antenna configuration failed " + e.Message);
+            }
             #endregion
         }
 

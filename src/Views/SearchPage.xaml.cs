@@ -54,12 +54,19 @@ namespace RenvoRia.Views
             viewmodel.UpdateBarcodeOut();
             App.Audio.InitSystem();
             App.Audio.PlaySystemSound(0);
-            var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
-            Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
-            // Locating uses a fixed power index rather than a stored setting, so the settings
-            // screen has no lasting effect here.
-            config.TransmitPowerIndex = 270;
-            BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, config);
+            try
+            {
+                var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
+                Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
+                // Locating uses a fixed power index rather than a stored setting, so the settings
+                // screen has no lasting effect here.
+                config.TransmitPowerIndex = 270;
+                BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, config);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(" Antenna configuration failed " + e.Message);
+            }
         }
 
         protected override void OnDisappearing()

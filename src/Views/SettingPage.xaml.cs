@@ -27,9 +27,16 @@ namespace RenvoRia.Views
             base.OnAppearing();
             // The slider starts at the reader's current index, which is whatever the last screen
             // set.
-            var config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
-            if (config != null && viewmodel != null)
-                viewmodel.RFIDPower = config.TransmitPowerIndex;
+            try
+            {
+                var config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
+                if (config != null && viewmodel != null)
+                    viewmodel.RFIDPower = config.TransmitPowerIndex;
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(" Antenna configuration failed " + e.Message);
+            }
         }
 
         /// <summary>

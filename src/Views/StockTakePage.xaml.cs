@@ -67,13 +67,20 @@ namespace RenvoRia.Views
             if (!bentry.IsFocused)
                  bentry.Focus();
                  NativeDependencyServices.Instance.HideKeyboard();
-            // The power level list is read but not used; only the index from settings is applied.
-            var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
-            Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
-            // Each screen sets its own antenna 1 power on appearing, because the reader is shared
-            // and keeps whatever the previous screen set.
-            config.TransmitPowerIndex = Settings.StockTakeRFIDPower;
-            BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, config);
+            try
+            {
+                // The power level list is read but not used; only the index from settings is applied.
+                var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
+                Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
+                // Each screen sets its own antenna 1 power on appearing, because the reader is shared
+                // and keeps whatever the previous screen set.
+                config.TransmitPowerIndex = Settings.StockTakeRFIDPower;
+                BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, config);
+            }
+            catch (Exception e)
+            {
+                Console.WriteLine(" Antenna configuration failed " + e.Message);
+            }
         }
 
         protected override void OnDisappearing()
