@@ -75,4 +75,12 @@ public class HomeTests : AppHost
         Assert.Equal(ENUM_NEW_KEYLAYOUT_TYPE.SledScan, StandIn.Reader.Config.UpperTriggerValue);
         Assert.Equal(ENUM_NEW_KEYLAYOUT_TYPE.NoAction, StandIn.Reader.Config.LowerTriggerValue);
     }
+
+    [Fact]
+    public void PageBarColoursReachTheNavigationPageThatHoldsIt()
+    {
+        var navigation = OnMain(() => new Xamarin.Forms.NavigationPage(new MainBaseContentPage { BarBackgroundColor = System.Drawing.Color.Navy, BarTextColor = System.Drawing.Color.White }));
+        Assert.Equal(Xamarin.Forms.Color.Navy, navigation.BarBackgroundColor);
+        Assert.Equal(Xamarin.Forms.Color.White, navigation.BarTextColor);
+    }
 }

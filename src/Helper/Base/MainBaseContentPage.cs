@@ -12,9 +12,9 @@ namespace RenvoRia.Helper.Base
         public Color BarBackgroundColor { get; set; }
 
 
-        public MainBaseContentPage()
+        protected override void OnParentSet()
         {
-
+            base.OnParentSet();
             if (Parent is NavigationPage)
             {
                 var navigationPage = (NavigationPage)Parent;
