@@ -57,8 +57,8 @@ namespace RenvoRia.Views
                     else
                     {
                         // Case-insensitive substring match on either number; a null DeliveryNumber
-                        // or OutboundNumber throws and the empty catch leaves the previous list.
-                        viewmodel.PendingInboundList = new System.Collections.ObjectModel.ObservableCollection<Models.InboundPendingListModel.InboundPendingListResult>(viewmodel.MyPendingInboundList.Where(x => x.DeliveryNumber.ToLowerInvariant().Contains(viewmodel.InboundSearchText.ToLowerInvariant()) || x.OutboundNumber.ToLowerInvariant().Contains(viewmodel.InboundSearchText.ToLowerInvariant())));
+                        // or OutboundNumber does not match.
+                        viewmodel.PendingInboundList = new System.Collections.ObjectModel.ObservableCollection<Models.InboundPendingListModel.InboundPendingListResult>(viewmodel.MyPendingInboundList.Where(x => (x.DeliveryNumber ?? string.Empty).ToLowerInvariant().Contains(viewmodel.InboundSearchText.ToLowerInvariant()) || (x.OutboundNumber ?? string.Empty).ToLowerInvariant().Contains(viewmodel.InboundSearchText.ToLowerInvariant())));
                         // No match swaps the list for a not-found message.
                         if (viewmodel.PendingInboundList.Count == 0)
                         {
