@@ -8,7 +8,8 @@ namespace RenvoRia.Views
     public partial class OutboundPreviewPage : OutboundPreviewPageXaml
     {
         /// <summary>
-        /// Preview screen with no code of its own; all behaviour is in its bound view model.
+        /// An empty preview; the constructor in OutboundPreviewPage.StockOnHand.xaml.cs fills it with the
+        /// scanned items against the stock on hand.
         /// </summary>
         public OutboundPreviewPage()
         {
