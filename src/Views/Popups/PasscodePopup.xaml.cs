@@ -1,13 +1,17 @@
+using RenvoRia.ViewModels.Popups;
+using Rg.Plugins.Popup.Pages;
+using Xamarin.Forms.Xaml;
+
 namespace RenvoRia.Views.Popups {
     
     
-    [global::Xamarin.Forms.Xaml.XamlCompilationAttribute(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
-    public partial class PasscodePopup : global::Rg.Plugins.Popup.Pages.PopupPage {
-        private global::RenvoRia.ViewModels.Popups.PasscodePopupViewModel _viewModel;
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class PasscodePopup : PopupPage {
+        private PasscodePopupViewModel _viewModel;
 
         public PasscodePopup() {
-            this.InitializeComponent();
-            _viewModel = ((global::RenvoRia.ViewModels.Popups.PasscodePopupViewModel)(this.BindingContext));
+            InitializeComponent();
+            _viewModel = (PasscodePopupViewModel)BindingContext;
         }
     }
 }
