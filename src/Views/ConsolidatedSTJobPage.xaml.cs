@@ -20,7 +20,7 @@ namespace RenvoRia.Views
         {
             InitializeComponent();
 
-            viewmodel = BindingContext as ConsolidatedSTJobPageViewModel;
+            viewmodel = ViewModel;
 
             // A null argument keeps the view model's current transfer, which must already exist or
             // the title line throws.

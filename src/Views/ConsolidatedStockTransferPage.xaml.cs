@@ -16,7 +16,7 @@ namespace RenvoRia.Views
         {
             InitializeComponent();
 
-            viewmodel = BindingContext as ConsolidatedStockTransferPageViewModel;
+            viewmodel = ViewModel;
         }
         protected override void OnAppearing()
         {

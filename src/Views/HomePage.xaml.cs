@@ -13,9 +13,7 @@ namespace RenvoRia.Views
         public HomePageViewModel viewmodel;
         public HomePage()
         {
-            // BindingContext is read before InitializeComponent, so the base page must already
-            // have set it.
-            viewmodel = (HomePageViewModel)BindingContext;
+            viewmodel = ViewModel;
             InitializeComponent();
         }
 

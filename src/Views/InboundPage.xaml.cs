@@ -22,7 +22,7 @@ namespace RenvoRia.Views
         {
             InitializeComponent();
 
-            viewmodel = BindingContext as InboundPageViewModel;
+            viewmodel = ViewModel;
             viewmodel.UpdateBarcodeOut();
             DependencyService.Get<IKeyboardHelper>().HideKeyboard();
 

@@ -15,7 +15,7 @@ namespace RenvoRia.Views
         public OutboundMainPage()
         {
             InitializeComponent();
-            viewmodel = BindingContext as OutboundMainPageViewModel;
+            viewmodel = ViewModel;
         }
         protected override void OnAppearing()
         {

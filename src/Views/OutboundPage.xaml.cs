@@ -14,8 +14,7 @@ namespace RenvoRia.Views
         public OutboundPage()
         {
             InitializeComponent();
-            // BindingContext is read after InitializeComponent, unlike the home page.
-            viewmodel = (OutboundPageViewModel)BindingContext;
+            viewmodel = ViewModel;
 
             bentry.Focus();
 

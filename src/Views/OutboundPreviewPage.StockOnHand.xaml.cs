@@ -28,9 +28,7 @@ namespace RenvoRia.Views
             
             InitializeComponent();
 
-            // BindingContext is read only after InitializeComponent, and the cast assumes the base
-            // page has set it to this view model type.
-            viewmodel = (OutboundPreviewPageViewModel)BindingContext;
+            viewmodel = ViewModel;
 
             // Clear the Preview Page list 
             viewmodel.AllSOHOutboundItems.Clear();

@@ -19,7 +19,7 @@ namespace RenvoRia.Views
         {
             InitializeComponent();
 
-            viewmodel = BindingContext as PendingInboundPageViewModel;
+            viewmodel = ViewModel;
         }
 
         protected override void OnAppearing()

@@ -20,7 +20,7 @@ namespace RenvoRia.Views
         public SearchPage()
         {
             InitializeComponent();
-            viewmodel = BindingContext as SearchPageViewModel;
+            viewmodel = ViewModel;
             viewmodel.UpdateBarcodeOut();
         }
 
@@ -47,9 +47,6 @@ namespace RenvoRia.Views
         protected override void OnAppearing()
         {
             base.OnAppearing();
-            // The view model is fetched again in case the BindingContext changed since
-            // construction.
-            viewmodel = BindingContext as SearchPageViewModel;
             viewmodel.UpdateIn();
             viewmodel.UpdateBarcodeOut();
             App.Audio.InitSystem();

@@ -19,7 +19,7 @@ namespace RenvoRia.Views
         public SettingPage()
         {
             InitializeComponent();
-            viewmodel = BindingContext as SettingPageViewModel;
+            viewmodel = ViewModel;
         }
 
         protected override void OnAppearing()

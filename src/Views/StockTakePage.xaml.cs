@@ -22,9 +22,7 @@ namespace RenvoRia.Views
         public StockTakePage(String gender,String category, String brand)
         {
             InitializeComponent();
-            // The view model comes from the BindingContext set by the generic base page; every
-            // later step assumes this cast is not null.
-            viewmodel = BindingContext as StockTakePageViewModel;
+            viewmodel = ViewModel;
            
             bentry.Focus();
             // The view model calls this to return focus to the hidden barcode entry, so scanner

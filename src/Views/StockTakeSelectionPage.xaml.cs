@@ -10,8 +10,7 @@ namespace RenvoRia.Views
         public StockTakeSelectionPage()
         {
             InitializeComponent();
-            // Must follow InitializeComponent, which applies the XAML that can set BindingContext.
-            viewmodel = (StockTakeSelectionPageViewModel)BindingContext;
+            viewmodel = ViewModel;
 
         }
         protected override void OnAppearing()
