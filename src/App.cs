@@ -15,7 +15,7 @@ namespace RenvoRia
         public App()
         {
             Audio = DependencyService.Get<IAudioService>();
-            MainPage = new NavigationPage(Settings.UserLoggedIn ? (Page)new HomePage() : new LoginPage());
+            MainPage = new NavigationPage(Settings.UserLoggedIn ? new HomePage() : new LoginPage());
         }
     }
 }

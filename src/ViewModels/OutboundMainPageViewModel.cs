@@ -14,7 +14,7 @@ namespace RenvoRia.ViewModels
         public OutboundMainPageViewModel()
         {
             var tap = new Command<OutboundMainPageMenuModel>(async item => await Navigation.PushAsync(
-                item.OutboundMenuNavType == OutboundMenuEnums.StockTransfer ? (Page)new OutboundPage() : new ConsolidatedStockTransferPage()));
+                item.OutboundMenuNavType == OutboundMenuEnums.StockTransfer ? new OutboundPage() : new ConsolidatedStockTransferPage()));
             MenuList = new List<OutboundMainPageMenuModel>
             {
                 new OutboundMainPageMenuModel { Title = "Stock Transfer", OutboundMenuNavType = OutboundMenuEnums.StockTransfer, ItemTapCommand = tap },

@@ -15,9 +15,8 @@ namespace RenvoRia.Helper.Base
         protected override void OnParentSet()
         {
             base.OnParentSet();
-            if (Parent is NavigationPage)
+            if (Parent is NavigationPage navigationPage)
             {
-                var navigationPage = (NavigationPage)Parent;
                 navigationPage.BarBackgroundColor = BarBackgroundColor;
                 navigationPage.BarTextColor = BarTextColor;
             }
