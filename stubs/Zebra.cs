@@ -81,7 +81,6 @@ namespace Com.Zebra.Rfid.Api3
         readonly Queue<TagData> reads = new Queue<TagData>();
         public Events Events { get; } = new Events();
         public Actions Actions { get; }
-        public ReaderCapabilities ReaderCapabilities { get; } = new ReaderCapabilities();
         public Config Config { get; } = new Config();
 
         public RFIDReader() { Actions = new Actions(this); }
@@ -140,11 +139,6 @@ namespace Com.Zebra.Rfid.Api3
         }
 
         public void Stop() => Running = false;
-    }
-
-    public class ReaderCapabilities
-    {
-        public int[] GetTransmitPowerLevelValues() => Enumerable.Range(0, 271).ToArray();
     }
 
     public class Config

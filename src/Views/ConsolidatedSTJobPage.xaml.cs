@@ -68,7 +68,6 @@ namespace RenvoRia.Views
 
             try
             {
-                var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
                 Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
                 // Transfers use the outbound power setting.
                 config.TransmitPowerIndex = Settings.OutboundRFIDPower;

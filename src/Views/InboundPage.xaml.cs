@@ -84,7 +84,6 @@ namespace RenvoRia.Views
             NativeDependencyServices.Instance.HideKeyboard();
             try
             {
-                var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
                 Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
                 // Inbound uses its own stored power index, separate from the stock take and
                 // outbound values.

@@ -69,7 +69,6 @@ namespace RenvoRia.Views
             #region POWER TAG
             try
             {
-                int[] powerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
                 var aConfig = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
                 // Settings.OutboundRFIDPower is used as an index into the reader's power level table,
                 // not a value.

@@ -53,7 +53,6 @@ namespace RenvoRia.Views
             App.Audio.PlaySystemSound(0);
             try
             {
-                var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
                 Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
                 // Locating uses a fixed power index rather than a stored setting, so the settings
                 // screen has no lasting effect here.

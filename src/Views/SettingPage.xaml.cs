@@ -50,7 +50,6 @@ namespace RenvoRia.Views
                 // rfidReader is not null-checked, so a missing reader lands in the catch.
                 if (viewmodel != null && BaseViewModel.rfidModel != null)
                 {
-                    var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
                     Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
                     config.TransmitPowerIndex = viewmodel.RFIDPower;
                     BaseViewModel.rfidModel.rfidReader.Config.Antennas.SetAntennaRfConfig(1, config);

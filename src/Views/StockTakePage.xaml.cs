@@ -67,8 +67,6 @@ namespace RenvoRia.Views
                  NativeDependencyServices.Instance.HideKeyboard();
             try
             {
-                // The power level list is read but not used; only the index from settings is applied.
-                var availablePowerLevels = BaseViewModel.rfidModel.rfidReader.ReaderCapabilities.GetTransmitPowerLevelValues();
                 Antennas.AntennaRfConfig config = BaseViewModel.rfidModel.rfidReader.Config.Antennas.GetAntennaRfConfig(1);
                 // Each screen sets its own antenna 1 power on appearing, because the reader is shared
                 // and keeps whatever the previous screen set.
