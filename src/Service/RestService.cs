@@ -306,8 +306,7 @@ namespace RenvoRia.Service
             GTINPatternResponse Modelresult = null;
             try
             {
-                var subUrl = string.Format(postGTINPatternListURL);
-                var gtinListURL = URL + subUrl;
+                var gtinListURL = URL + postGTINPatternListURL;
 
                 var result = await RestClientService.ExecutePostRequestAsync(gtinListURL, "").ConfigureAwait(false);
 
@@ -355,8 +354,7 @@ namespace RenvoRia.Service
             Models.OutBoundStockModel.Root modelResult = null;
             try
             {
-                var requestUrl = SAPURL;
-                var inboundURL = requestUrl + "?$format=json&$filter=Site eq '" + storeCode?.Replace("'", "''") + "' and (" + listModel + ")&sap-language=EN&sap-client=100";
+                var inboundURL = SAPURL + "?$format=json&$filter=Site eq '" + storeCode?.Replace("'", "''") + "' and (" + listModel + ")&sap-language=EN&sap-client=100";
 
                 var headers = new Dictionary<string, string>
                 {
