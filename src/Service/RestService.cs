@@ -99,9 +99,9 @@ namespace RenvoRia.Service
             try
             {
                 var subUrl = string.Format(getOutboundListURL, storeCode);
-                var inboundURL = URL + subUrl;
+                var storeListURL = URL + subUrl;
 
-                var result = await RestClientService.ExecutePostRequestAsync(inboundURL, "").ConfigureAwait(false);
+                var result = await RestClientService.ExecutePostRequestAsync(storeListURL, "").ConfigureAwait(false);
 
                 if (result != null)
                 {
@@ -117,16 +117,16 @@ namespace RenvoRia.Service
         }
 
 
-        public async Task<ResponseSubmitOutBoundListModel> SubmitSOHOutboundPreviewList(string fromStoreCode, string toStoreCode, string userID, string transferType, int id, int locationid, OutboundPendingListResult listModel)
+        public async Task<ResponseSubmitOutBoundListModel> SubmitSOHOutboundPreviewList(string fromStoreCode, string toStoreCode, string userID, string transferType, int id, int locationId, OutboundPendingListResult listModel)
         {
             ResponseSubmitOutBoundListModel Modelresult = null;
             try
             {
-                var subUrl = string.Format(postOutboundSubmitListURL, fromStoreCode, toStoreCode, userID, transferType, id,locationid);
-                var inboundURL = URL + subUrl;
+                var subUrl = string.Format(postOutboundSubmitListURL, fromStoreCode, toStoreCode, userID, transferType, id,locationId);
+                var outboundURL = URL + subUrl;
 
                 string Jsonstr = JsonConvert.SerializeObject(listModel);
-                var result = await RestClientService.ExecutePostRequestAsync(inboundURL, Jsonstr).ConfigureAwait(false);
+                var result = await RestClientService.ExecutePostRequestAsync(outboundURL, Jsonstr).ConfigureAwait(false);
 
                 if (result != null)
                 {
@@ -147,10 +147,10 @@ namespace RenvoRia.Service
             try
             {
                 var subUrl = string.Format(postOutboundConsolidatedSTSubmitListURL, fromStoreCode, toStoreCode, userID, transferType,id);
-                var inboundURL = URL + subUrl;
+                var outboundURL = URL + subUrl;
 
                  string Jsonstr = JsonConvert.SerializeObject(listModel);
-                var result = await RestClientService.ExecutePostRequestAsync(inboundURL, Jsonstr).ConfigureAwait(false);
+                var result = await RestClientService.ExecutePostRequestAsync(outboundURL, Jsonstr).ConfigureAwait(false);
 
                 if (result != null)
                 {
@@ -170,9 +170,9 @@ namespace RenvoRia.Service
             try
             {
                 var subUrl = string.Format(getOutboundPendingListURL, storeCode);
-                var inboundURL = URL + subUrl;
+                var outboundURL = URL + subUrl;
 
-                var result = await RestClientService.ExecutePostRequestAsync(inboundURL, "").ConfigureAwait(false);
+                var result = await RestClientService.ExecutePostRequestAsync(outboundURL, "").ConfigureAwait(false);
 
                 if (result != null)
                 {
@@ -192,9 +192,9 @@ namespace RenvoRia.Service
             try
             {
                 var subUrl = string.Format(getStockTakePendingListURL, storeCode, Uri.EscapeDataString(category ?? string.Empty), Uri.EscapeDataString(brand ?? string.Empty), Uri.EscapeDataString(gender ?? string.Empty));
-                var inboundURL = URL + subUrl;
+                var stockTakeURL = URL + subUrl;
 
-                var result = await RestClientService.ExecutePostRequestAsync(inboundURL, "").ConfigureAwait(false);
+                var result = await RestClientService.ExecutePostRequestAsync(stockTakeURL, "").ConfigureAwait(false);
 
                 if (result != null)
                 {
@@ -284,9 +284,9 @@ namespace RenvoRia.Service
             try
             {
                 var subUrl = string.Format(postSubmitStockTakeFileURL, filename);
-                var inboundURL = URL + subUrl;
+                var stockTakeFileURL = URL + subUrl;
 
-                var result = await RestClientService.ExecutePostRequestAsync(inboundURL, "").ConfigureAwait(false);
+                var result = await RestClientService.ExecutePostRequestAsync(stockTakeFileURL, "").ConfigureAwait(false);
 
                 if (result != null)
                 {
@@ -329,8 +329,8 @@ namespace RenvoRia.Service
             try
             {
                 var subUrl = string.Format(postPasscodeURL, passcode);
-                var inboundURL = URL + subUrl;
-                var result = await RestClientService.ExecutePostRequestAsync(inboundURL, "").ConfigureAwait(false);
+                var passcodeURL = URL + subUrl;
+                var result = await RestClientService.ExecutePostRequestAsync(passcodeURL, "").ConfigureAwait(false);
 
                 if (result != null)
                 {
@@ -349,19 +349,19 @@ namespace RenvoRia.Service
             get => API_KEY_PROD;
         }
 
-        public async Task<Models.OutBoundStockModel.Root> GetSOHstockTakePendingList(string storeCode, string listModel)
+        public async Task<Models.OutBoundStockModel.Root> GetSOHstockTakePendingList(string storeCode, string gtinFilter)
         {
             Models.OutBoundStockModel.Root modelResult = null;
             try
             {
-                var inboundURL = SAPURL + "?$format=json&$filter=Site eq '" + storeCode?.Replace("'", "''") + "' and (" + listModel + ")&sap-language=EN&sap-client=100";
+                var sohURL = SAPURL + "?$format=json&$filter=Site eq '" + storeCode?.Replace("'", "''") + "' and (" + gtinFilter + ")&sap-language=EN&sap-client=100";
 
                 var headers = new Dictionary<string, string>
                 {
                     { "x-api-key", ApiKey }
                 };
 
-                var result = await RestClientService.ExecuteGetRequestAsyncForSAP(inboundURL, headers).ConfigureAwait(false);
+                var result = await RestClientService.ExecuteGetRequestAsyncForSAP(sohURL, headers).ConfigureAwait(false);
 
                 if (result != null)
                 {
@@ -383,13 +383,13 @@ namespace RenvoRia.Service
             try
             {
                 var subUrl = string.Format(postStockTakeSelectionListURL, storeCode);
-                var inboundURL = URL + subUrl;
+                var selectionURL = URL + subUrl;
                 var headers = new Dictionary<string, string>
                 {
                     { "b-APIKey", "YOUR_SELECTION_API_KEY" }
                 };
 
-                var result = await RestClientService.ExecutePostRequestAsync(inboundURL, "", headers).ConfigureAwait(false);
+                var result = await RestClientService.ExecutePostRequestAsync(selectionURL, "", headers).ConfigureAwait(false);
 
                 if (result != null)
                 {
