@@ -16,7 +16,7 @@ namespace RenvoRia.Views
         /// Scanning screen for one outbound transfer, titled by destination store.
         /// </summary>
         ConsolidatedSTJobPageViewModel viewmodel;
-        public ConsolidatedSTJobPage(Models.OutBoundStockModel.PendingOutboundResult arg)
+        public ConsolidatedSTJobPage(Models.OutBoundStockModel.PendingOutboundResult transfer)
         {
             InitializeComponent();
 
@@ -24,9 +24,9 @@ namespace RenvoRia.Views
 
             // A null argument keeps the view model's current transfer, which must already exist or
             // the title line throws.
-            if (arg != null)
+            if (transfer != null)
             {
-                viewmodel.PendingOutBoundData = arg;
+                viewmodel.PendingOutBoundData = transfer;
             }
             Title = viewmodel.PendingOutBoundData.ToStore;
             viewmodel.PageTitle = viewmodel.PendingOutBoundData.ToStore;

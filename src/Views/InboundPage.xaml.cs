@@ -18,7 +18,7 @@ namespace RenvoRia.Views
         /// Receiving screen for one pending delivery, opened from the pending inbound list.
         /// </summary>
         public InboundPageViewModel viewmodel;
-        public InboundPage(InboundPendingListModel.InboundPendingListResult arg)
+        public InboundPage(InboundPendingListModel.InboundPendingListResult delivery)
         {
             InitializeComponent();
 
@@ -28,9 +28,9 @@ namespace RenvoRia.Views
 
             // With a null argument the view model keeps its current delivery, which must already
             // be set or the title line throws.
-            if (arg != null)
+            if (delivery != null)
             {
-                viewmodel.PendingInboundData = arg;
+                viewmodel.PendingInboundData = delivery;
             }
             // The page title shows the delivery number being received.
             Title = viewmodel.PendingInboundData.DeliveryNumber;

@@ -23,7 +23,7 @@ namespace RenvoRia.Views
         /// <summary>
         /// Constructor
         /// </summary>
-        public OutboundPreviewPage(ObservableCollection<OutBoundStockListModel> allOutboundItems, Root arg, string storecode, int Locationid)
+        public OutboundPreviewPage(ObservableCollection<OutBoundStockListModel> allOutboundItems, Root stockOnHand, string storeCode, int locationId)
         {
             
             InitializeComponent();
@@ -34,12 +34,12 @@ namespace RenvoRia.Views
             viewmodel.AllSOHOutboundItems.Clear();
 
             // Initial data will be passed to the Preview Page 
-            if (arg != null)
+            if (stockOnHand != null)
             {
-                viewmodel.StoreCodeDisplay = storecode;
-                viewmodel.LocationID = Locationid;
+                viewmodel.StoreCodeDisplay = storeCode;
+                viewmodel.LocationID = locationId;
                 viewmodel.PreviousAllOutboundItems = allOutboundItems;
-                viewmodel.OutboundSOHListData = arg;
+                viewmodel.OutboundSOHListData = stockOnHand;
                 // To retrive scanned quantity from Previous Page list
                 viewmodel.AllSOHOutboundItems.ConvertAll(x =>
                 {
