@@ -45,7 +45,7 @@ namespace RenvoRia.Service
         public static string postGTINPatternListURL = "api.php?c=gis1&m=listAll";
         #endregion
 
-        #region PasscodeModel
+        #region Passcode
 
         public static string postPasscodeURL = "api.php?c=passcode&m=checkCode&code={0}";
         #endregion

@@ -117,12 +117,12 @@ namespace RenvoRia.Helper.Base
             }
             set
             {
-                string prifixGTINListres = string.Empty;
+                string prefixGTINListJson = string.Empty;
                 if (value != null)
                 {
-                    prifixGTINListres = JsonConvert.SerializeObject(value);
+                    prefixGTINListJson = JsonConvert.SerializeObject(value);
                 }
-                AppSettings.AddOrUpdateValue(PrefixGTINListKey, prifixGTINListres);
+                AppSettings.AddOrUpdateValue(PrefixGTINListKey, prefixGTINListJson);
             }
         }
 
