@@ -349,9 +349,9 @@ namespace RenvoRia.Service
             get => API_KEY_PROD;
         }
 
-        public async Task<Models.OutBoundStockModel.Root> GetSOHstockTakePendingList(string storeCode, string gtinFilter)
+        public async Task<Root> GetSOHstockTakePendingList(string storeCode, string gtinFilter)
         {
-            Models.OutBoundStockModel.Root modelResult = null;
+            Root modelResult = null;
             try
             {
                 var sohURL = SAPURL + "?$format=json&$filter=Site eq '" + storeCode?.Replace("'", "''") + "' and (" + gtinFilter + ")&sap-language=EN&sap-client=100";
@@ -365,7 +365,7 @@ namespace RenvoRia.Service
 
                 if (result != null)
                 {
-                    modelResult = JsonConvert.DeserializeObject<Models.OutBoundStockModel.Root>(result);
+                    modelResult = JsonConvert.DeserializeObject<Root>(result);
                 }
             }
             catch (Exception ex)
